@@ -12,5 +12,14 @@ namespace DaltaNex.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://firmware-updates.example/fw_json")]
+        public string FirmwareJsonUrl {
+            get {
+                return ((string)(this["FirmwareJsonUrl"]));
+            }
+        }
     }
 }

@@ -418,7 +418,7 @@ namespace DaltaNex.ViewModel
                 using (WebClient wc = new WebClient())
                 {
                     wc.Headers.Add("User-Agent: Ellevo FW App");
-                    wc.DownloadStringAsync(new Uri("http://firmware-updates.example/fw_json"));
+                    wc.DownloadStringAsync(new Uri(Properties.Settings.Default.FirmwareJsonUrl));
                     wc.DownloadStringCompleted += (_, e) =>
                     {
                         try
