@@ -57,7 +57,6 @@ namespace USBClassLibrary
                 .Where(d => VID == StubDevice.VID && d.PID == PID)
                 .Select(d => new DeviceProperties
                 {
-                    FriendlyName = "Simulated device",
                     DevicePath = $@"USB\VID_{VID:X4}&PID_{PID:X4}\USB({d.Port})",
                 })
                 .ToList();

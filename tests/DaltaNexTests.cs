@@ -11,7 +11,6 @@ namespace DaltaNex.Tests
     {
         private static ConnectedDeviceViewModel Device(uint pid) => new ConnectedDeviceViewModel
         {
-            COMPort = "COM5",
             EdgeProduct = EdgeProductViewModel.AllProducts.Single(p => p.PID == pid),
         };
 
