@@ -23,7 +23,7 @@ namespace DaltaNex.Tests
         }
 
         [Fact]
-        public void ServerFirmwareListIsReadAndRankedOnItsSecondVersionPart()
+        public void ServerFirmwareListIsReadAndRankedOnItsWholeVersion()
         {
             var root = JsonConvert.DeserializeObject<FirmwareJsonRoot>(
                 "{\"EdgeFirmwares\":[{\"Name\":\"VestSecondGen\",\"Version\":\"1.7.0\",\"Url\":\"http://127.0.0.1:8000/SG_Vest_1.7.0.bin\"}," +
@@ -32,9 +32,9 @@ namespace DaltaNex.Tests
             var strap = root.EdgeFirmwares[1];
 
             Assert.Equal("VestSecondGen 1.7.0", vest.ToString());
-            Assert.Equal(0, vest.CompareTo(strap));
-            strap.Version = "9.6.9";
-            Assert.True(vest.CompareTo(strap) > 0);
+            Assert.True(vest.CompareTo(strap) < 0);
+            strap.Version = "1.7.5";
+            Assert.True(vest.CompareTo(strap) < 0);
             strap.Version = "9";
             Assert.ThrowsAny<Exception>(() => vest.CompareTo(strap));
         }

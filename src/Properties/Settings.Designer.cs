@@ -15,7 +15,7 @@ namespace DaltaNex.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://firmware-updates.example/fw_json")]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://firmware-updates.example/fw_json")]
         public string FirmwareJsonUrl {
             get {
                 return ((string)(this["FirmwareJsonUrl"]));

@@ -11,9 +11,8 @@ namespace DaltaNex.ViewModel
 
         public int CompareTo(object other)
         {
-            // Compares only the second dotted part as an integer, so "1.7.0" and "2.7.5" rank
-            // equal; the version needs at least two numeric parts or this throws.
-            return int.Parse(Version.Split('.')[1]).CompareTo(int.Parse(((Firmware)other).Version.Split('.')[1]));
+            // Compares the whole dotted version; it needs at least two numeric parts or this throws.
+            return new System.Version(Version).CompareTo(new System.Version(((Firmware)other).Version));
         }
 
         public override string ToString()

@@ -237,7 +237,7 @@ namespace DaltaNex.ViewModel
                         {
                             // An update is available
                             LogText += "An update is available for your device!\n";
-                            if (ConnectedDevices[0].EdgeProduct.PID == 8772)
+                            if (device.EdgeProduct.PID == 8772)
                             { 
                                 LogText += "Please click the Update button\nIMPORTANT!\nWhen the process reaches 90% - press and hold the power button until the update is finished.";
                             }
@@ -284,6 +284,7 @@ namespace DaltaNex.ViewModel
                         Thread.Sleep(500);
                     }
                 }));
+                logoBlinkThread.IsBackground = true;
                 logoBlinkThread.Start();
             }
             blink = true;
@@ -328,12 +329,13 @@ namespace DaltaNex.ViewModel
                     DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
                     {
                         LogText += "Connection established\nTransferring firmware files...\n";
-                        if (ConnectedDevices[0].EdgeProduct.PID == 8772)
+                        if (PID == 8772)
                         {
                             LogText += "IMPORTANT!\nWhen the process reaches 90% - press and hold the power button until the update is finished.\n";
                         }
                         TransferProgress = 0;
                     }));
+                    TransferProgress = 0;
                     HidDfu.hidDfuUpgradeBin(binPath);
                     bool hardResetTextAdded = true;
                     ShowAlert = Visibility.Collapsed;
@@ -344,7 +346,7 @@ namespace DaltaNex.ViewModel
                             TransferProgress = HidDfu.hidDfuGetProgress();
                         }));
                         Thread.Sleep(500);
-                        if (TransferProgress >= 90 && hardResetTextAdded && ConnectedDevices[0].EdgeProduct.PID == 8772)
+                        if (TransferProgress >= 90 && hardResetTextAdded && PID == 8772)
                         {
                             hardResetTextAdded = false;
                             ShowAlert = Visibility.Visible;
@@ -404,7 +406,7 @@ namespace DaltaNex.ViewModel
 
         private Version VersionFromFileName(string filename)
         {
-            Regex r = new Regex(@"[FS]G_(?:Strap|Vest)_.*(?<ver>[0-9]{1,3}\.[0-9]{1,4}\.[0-9]{1,3})\.bin");
+            Regex r = new Regex(@"[FS]G_(?:Strap|Vest)_.*?(?<ver>[0-9]{1,3}\.[0-9]{1,4}\.[0-9]{1,3})\.bin");
             Match m = r.Match(filename);
             if (!m.Success)
                 return null;
