@@ -15,6 +15,6 @@ namespace DaltaNex
         public const uint SECOND_GEN_VEST_PID = 8772; //0x2244
 
         public const int HIDDFU_ERROR_NONE = 0;
-        public const int HIDDFU_ERROR_CONNECTION = HIDDFU_ERROR_NONE - 2;
+        public const int HIDDFU_ERROR_CONNECTION = -2;
     }
 }

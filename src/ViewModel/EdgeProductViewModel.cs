@@ -32,28 +32,28 @@ namespace DaltaNex.ViewModel
             {
                 // In each PID the high nibble gives the generation (1 or 2) and the low digit the
                 // product (3 strap, 4 vest).
-                PID = 0x1243,
+                PID = FIRST_GEN_STRAP_PID,
                 FirmwareName = "StrapFirstGen",
                 FilenamePrefix = "FG_Strap",
                 DisplayName = "Ellevo Strap Edge",
             },
             new EdgeProductViewModel
             {
-                PID = 0x2243,
+                PID = SECOND_GEN_STRAP_PID,
                 FirmwareName = "StrapSecondGen",
                 FilenamePrefix = "SG_Strap",
                 DisplayName = "Ellevo Strap Edge",
             },
             new EdgeProductViewModel
             {
-                PID = 0x1244,
+                PID = FIRST_GEN_VEST_PID,
                 FirmwareName = "VestFirstGen",
                 FilenamePrefix = "FG_Vest",
                 DisplayName = "Ellevo Vest Edge",
             },
             new EdgeProductViewModel
             {
-                PID = 0x2244,
+                PID = SECOND_GEN_VEST_PID,
                 FirmwareName = "VestSecondGen",
                 FilenamePrefix = "SG_Vest",
                 DisplayName = "Ellevo Vest Edge",

@@ -237,7 +237,7 @@ namespace DaltaNex.ViewModel
                         {
                             // An update is available
                             LogText += "An update is available for your device!\n";
-                            if (device.EdgeProduct.PID == 8772)
+                            if (device.EdgeProduct.PID == Constants.SECOND_GEN_VEST_PID)
                             { 
                                 LogText += "Please click the Update button\nIMPORTANT!\nWhen the process reaches 90% - press and hold the power button until the update is finished.";
                             }
@@ -323,13 +323,13 @@ namespace DaltaNex.ViewModel
 
                 HidDfu.hidDfuDisconnect();
                 var PID = this.ConnectedDevices[0].EdgeProduct.PID;
-                var rCode = HidDfu.hidDfuConnect(2578, PID, 0, 65280, out UInt16 controllerFwVersion);
-                if (rCode == 0)
+                var rCode = HidDfu.hidDfuConnect(Constants.VID, PID, 0, 0xFF00, out UInt16 controllerFwVersion);
+                if (rCode == Constants.HIDDFU_ERROR_NONE)
                 {
                     DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
                     {
                         LogText += "Connection established\nTransferring firmware files...\n";
-                        if (PID == 8772)
+                        if (PID == Constants.SECOND_GEN_VEST_PID)
                         {
                             LogText += "IMPORTANT!\nWhen the process reaches 90% - press and hold the power button until the update is finished.\n";
                         }
@@ -346,7 +346,7 @@ namespace DaltaNex.ViewModel
                             TransferProgress = HidDfu.hidDfuGetProgress();
                         }));
                         Thread.Sleep(500);
-                        if (TransferProgress >= 90 && hardResetTextAdded && PID == 8772)
+                        if (TransferProgress >= 90 && hardResetTextAdded && PID == Constants.SECOND_GEN_VEST_PID)
                         {
                             hardResetTextAdded = false;
                             ShowAlert = Visibility.Visible;
@@ -359,7 +359,7 @@ namespace DaltaNex.ViewModel
                 DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
                 {
                     ShowAlert = Visibility.Collapsed;
-                    if (rCode == 0)
+                    if (rCode == Constants.HIDDFU_ERROR_NONE)
                         LogText += "Device successfully updated!\nPlease disconnect your device and perform hard-reset\n";
                     else
                         LogText += "Firmware update failed!\n";
