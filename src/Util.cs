@@ -32,7 +32,6 @@ namespace DaltaNex
 
                 Thread.Sleep(300);
                 StringBuilder productstring = new StringBuilder(19);
-                byte[] versionbuffer = new byte[19];
 
                 tries = 0;
                 // The version string can come back empty at first, so this polls up to 10 times at

@@ -155,7 +155,6 @@ namespace DaltaNex.ViewModel
             {
                 if (_noInternetConnection)
                     LogText += "Cannot download latest firmware info.\nUsing local firmware file instead.\n";
-                var device = ConnectedDevices[0];
                 CheckFirmwareVersions();
             }
             else if(ConnectedDevices.Count > 1)
@@ -323,7 +322,7 @@ namespace DaltaNex.ViewModel
 
                 HidDfu.hidDfuDisconnect();
                 var PID = this.ConnectedDevices[0].EdgeProduct.PID;
-                var rCode = HidDfu.hidDfuConnect(Constants.VID, PID, 0, 0xFF00, out UInt16 controllerFwVersion);
+                var rCode = HidDfu.hidDfuConnect(Constants.VID, PID, 0, 0xFF00, out _);
                 if (rCode == Constants.HIDDFU_ERROR_NONE)
                 {
                     DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
