@@ -139,18 +139,18 @@ namespace DaltaNex.ViewModel
             if (currentDevices.Count == 1)
             {
                 var currentDevice = currentDevices[0];
-                var cu_dev_string = currentDevice.COMPort + currentDevice.EdgeProduct?.ToString();
-                var timeBetweenDeviceChanges = DateTime.Now < lastConnectedDeviceChangeTime.AddSeconds(3);
+                var currentDeviceString = currentDevice.COMPort + currentDevice.EdgeProduct?.ToString();
+                var changedWithinThreeSeconds = DateTime.Now < lastConnectedDeviceChangeTime.AddSeconds(3);
                 lastConnectedDeviceChangeTime = DateTime.Now;
-                if (lastConnectedDevice == cu_dev_string && timeBetweenDeviceChanges)
+                if (lastConnectedDevice == currentDeviceString && changedWithinThreeSeconds)
                     return;
-                lastConnectedDevice = cu_dev_string;
+                lastConnectedDevice = currentDeviceString;
             }
             StopBlinkingLogo();
 
-            var removedDevices = ConnectedDevices.Where(x => currentDevices.Exists(y => x.COMPort == y.COMPort && x.EdgeProduct.PID == y.EdgeProduct.PID)).ToList();
+            var remainingDevices = ConnectedDevices.Where(x => currentDevices.Exists(y => x.COMPort == y.COMPort && x.EdgeProduct.PID == y.EdgeProduct.PID)).ToList();
             var addedDevices = currentDevices.Where(x => !ConnectedDevices.ToList().Exists(y => x.COMPort == y.COMPort && x.EdgeProduct.PID == y.EdgeProduct.PID)).ToList();
-            ConnectedDevices = new ObservableCollection<ConnectedDeviceViewModel>(removedDevices.Union(addedDevices).OrderBy(x => x.COMPort));
+            ConnectedDevices = new ObservableCollection<ConnectedDeviceViewModel>(remainingDevices.Union(addedDevices).OrderBy(x => x.COMPort));
             if (ConnectedDevices.Count == 1)
             {
                 if (_noInternetConnection)
@@ -308,7 +308,7 @@ namespace DaltaNex.ViewModel
             // Running update in a different thread, to allow for 
             // LEDs blink and not block the UI thread
             var cts = new CancellationTokenSource();
-            var checkFirmwareVersionsTask = new Task(() =>
+            var transferFirmwareTask = new Task(() =>
             {
                 StopBlinkingLogo();
                 DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() =>
@@ -336,7 +336,7 @@ namespace DaltaNex.ViewModel
                     }));
                     TransferProgress = 0;
                     HidDfu.hidDfuUpgradeBin(binPath);
-                    bool hardResetTextAdded = true;
+                    bool hardResetTextPending = true;
                     ShowAlert = Visibility.Collapsed;
                     while (TransferProgress < 100)
                     {
@@ -345,9 +345,9 @@ namespace DaltaNex.ViewModel
                             TransferProgress = HidDfu.hidDfuGetProgress();
                         }));
                         Thread.Sleep(500);
-                        if (TransferProgress >= 90 && hardResetTextAdded && PID == Constants.SECOND_GEN_VEST_PID)
+                        if (TransferProgress >= 90 && hardResetTextPending && PID == Constants.SECOND_GEN_VEST_PID)
                         {
-                            hardResetTextAdded = false;
+                            hardResetTextPending = false;
                             ShowAlert = Visibility.Visible;
                             LogText += $"==> Now press and hold the power button until the update is finished.\n";
                         }
@@ -370,8 +370,8 @@ namespace DaltaNex.ViewModel
                     CheckFirmwareVersions();
                 }));
             }, cts.Token);
-            cancellationTokenSources.Add(new Tuple<Task, CancellationTokenSource>(checkFirmwareVersionsTask, cts));
-            checkFirmwareVersionsTask.Start();
+            cancellationTokenSources.Add(new Tuple<Task, CancellationTokenSource>(transferFirmwareTask, cts));
+            transferFirmwareTask.Start();
         }
 
         private void DownloadLatestFromRemote(Action<string> downloadCompletedAction)
